@@ -59,15 +59,15 @@ namespace RenviNex.Web
                         return selectList;
                     }
 
-                    List<SelectListItem> selectlist = [.. selectList];
+                    List<SelectListItem> items = [.. selectList];
 
-                    selectlist.Insert(0, new()
+                    items.Insert(0, new()
                     {
                         Text = text,
                         Value = value
                     });
 
-                    return new(selectlist, "Value", "Text", selectList.SelectedValue);
+                    return new(items, "Value", "Text", selectList.SelectedValue);
                 }
                 catch
                 {
@@ -93,15 +93,15 @@ namespace RenviNex.Web
                         return selectList;
                     }
 
-                    List<SelectListItem> selectlist = [.. selectList];
+                    List<SelectListItem> items = [.. selectList];
 
-                    selectlist.Insert(0, new()
+                    items.Insert(0, new()
                     {
                         Text = text?.Value ?? string.Empty,
                         Value = value?.Value ?? string.Empty
                     });
 
-                    return new(selectlist, "Value", "Text", selectList.SelectedValue);
+                    return new(items, "Value", "Text", selectList.SelectedValue);
                 }
                 catch
                 {
